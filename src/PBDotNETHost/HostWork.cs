@@ -31,6 +31,13 @@ namespace PBDotNETHost
 			//Get the Guest permission set.
 			DefaultSection guestappsection = (DefaultSection)HostCfgFile.GetSection("PermissionSet");
 			m_GuestPerms = guestappsection.SectionInformation.GetRawXml();
+			// Mono's DefaultSection keeps the XML it read to itself, so take the element from the file.
+			if (m_GuestPerms == null)
+			{
+				System.Xml.XmlDocument doc = new System.Xml.XmlDocument();
+				doc.Load(HostCfgFile.FilePath);
+				m_GuestPerms = doc.DocumentElement["PermissionSet"].OuterXml;
+			}
 		}
 
 		public void DoWork()
