@@ -32,7 +32,8 @@ namespace PBDotNETHost.Tests
 			}
 			finally
 			{
-				p.Kill();
+				if (!p.HasExited)
+					p.Kill();
 			}
 		}
 
