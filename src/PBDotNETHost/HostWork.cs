@@ -21,16 +21,16 @@ namespace PBDotNETHost
 			//Get the Host configuration file.
 			System.Configuration.Configuration HostCfgFile = ConfigurationManager.OpenExeConfiguration(ConfigurationUserLevel.None);
 			
-			System.Configuration.AppSettingsSection cse = (System.Configuration.AppSettingsSection)HostCfgFile.GetSection("appSettings");
+			System.Configuration.AppSettingsSection appSettings = (System.Configuration.AppSettingsSection)HostCfgFile.GetSection("appSettings");
 
 			//Read the Guest name.
-			m_GuestName = cse.Settings["GuestName"].Value;
+			m_GuestName = appSettings.Settings["GuestName"].Value;
 			//Get guest startIn directory.
-			m_GuestStartIn = cse.Settings["GuestStartIn"].Value;
+			m_GuestStartIn = appSettings.Settings["GuestStartIn"].Value;
 
 			//Get the Guest permission set.
-			DefaultSection guestappsection = (DefaultSection)HostCfgFile.GetSection("PermissionSet");
-			m_GuestPerms = guestappsection.SectionInformation.GetRawXml();
+			DefaultSection permSection = (DefaultSection)HostCfgFile.GetSection("PermissionSet");
+			m_GuestPerms = permSection.SectionInformation.GetRawXml();
 			// Mono's DefaultSection keeps the XML it read to itself, so take the element from the file.
 			if (m_GuestPerms == null)
 			{
@@ -51,7 +51,7 @@ namespace PBDotNETHost
 			PermString += m_GuestPerms;
 			PermString += "\r\n</PolicyStatement>\r\n";
 			ps.FromXml(SecurityElement.FromString(PermString));
-			PermissionSet m_permSet = ps.PermissionSet;
+			PermissionSet permSet = ps.PermissionSet;
 		
 			//New appDomain
 			AppDomainSetup appdomainSetup = new AppDomainSetup();
@@ -61,9 +61,9 @@ namespace PBDotNETHost
 			appdomainSetup.ConfigurationFile = this.m_GuestName+".config";
 			// Added after parsing, so the guest can always read its own folder, whatever the
 			// configured set grants.
-			m_permSet.AddPermission( new FileIOPermission( FileIOPermissionAccess.Read | FileIOPermissionAccess.PathDiscovery,appdomainSetup.ApplicationBase));
+			permSet.AddPermission( new FileIOPermission( FileIOPermissionAccess.Read | FileIOPermissionAccess.PathDiscovery,appdomainSetup.ApplicationBase));
 			// The empty strong-name list gives no assembly full trust inside the domain.
-			AppDomain guestDomain = AppDomain.CreateDomain(this.m_GuestName,AppDomain.CurrentDomain.Evidence,appdomainSetup,m_permSet,new StrongName[] {});
+			AppDomain guestDomain = AppDomain.CreateDomain(this.m_GuestName,AppDomain.CurrentDomain.Evidence,appdomainSetup,permSet,new StrongName[] {});
 			guestDomain.ExecuteAssembly(this.m_GuestName);
 		}
 
