@@ -21,9 +21,7 @@ namespace PBDotNETHost
 
 		private void HostForm_Load(object sender, System.EventArgs e)
 		{
-			string[] args = Program.m_args;
-
-			HostWork hw = new HostWork(args);
+			HostWork hw = new HostWork(Program.m_args);
 			ThreadStart ts = new ThreadStart(hw.DoWork);
 			Thread t = new Thread(ts);
 			// The guest runs on its own single-threaded apartment thread, which Windows Forms and

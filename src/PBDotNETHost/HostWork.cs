@@ -42,9 +42,7 @@ namespace PBDotNETHost
 
 		public void DoWork()
 		{
-			PolicyStatement ps;
-			
-			ps = new PolicyStatement(null);
+			PolicyStatement ps = new PolicyStatement(null);
 			// The section's raw XML is wrapped in a PolicyStatement element so FromXml can parse
 			// it; malformed XML throws.
 			string PermString = "<PolicyStatement version=\"1\">\r\n";
